@@ -54,6 +54,7 @@ public class AddApples : MonoBehaviour {
 
 		GameObject obj = Instantiate(apple) as GameObject;
 		obj.name = "App" + id;
+		id++;
 		Vector3 pos = obj.transform.position;
 		pos.x = 0;
 		pos.y = 0;

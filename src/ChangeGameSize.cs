@@ -25,5 +25,12 @@ public class ChangeGameSize : MonoBehaviour {
 	/// </summary>
 	void CalculateSize()
 	{
+		sceneCamObj = GameObject.FindGameObjectWithTag("MainCamera");
+		Camera cam = sceneCamObj.GetComponent<Camera>();
+		camH = 2f * cam.orthographicSize;
+		camW = camH * cam.aspect;
+		minimal = Mathf.Min(camW, camH);
+		percent = minimal / camH;
+		transform.localScale = new Vector3(percent, percent, percent);
 	}
 }

@@ -14,7 +14,7 @@ public class GameNavigation : MonoBehaviour {
 	public void ChangeSound()
 	{
 		Vars.isSound = !Vars.isSound;
-		sndTxt.text = "SOUNS IS " + (Vars.isSound ? "ON" : "OFF");
+		sndTxt.text = "SOUND IS " + (Vars.isSound ? "ON" : "OFF");
 	}
 
 	public void ClickPlayAgain()
@@ -59,6 +59,6 @@ public class GameNavigation : MonoBehaviour {
 			hsTxt.text += "New ";
 		}
 		
-		hsTxt.text += "Highcsore: " + Vars.highScore;
+		hsTxt.text += "Highscore: " + Vars.highScore;
 	}
 }
