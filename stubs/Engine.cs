@@ -294,4 +294,5 @@ namespace UnityEngine
 	}
 }
 
+// Keeps the using in Sequences.cs compiling: an empty namespace would not reach the metadata.
 namespace UnityEngine.SocialPlatforms { static class Unused { } }
