@@ -30,7 +30,7 @@ namespace UnityEngine
 		{
 			time += Time.deltaTime;
 			for (; next < events.Count && events[next].time <= time; next++)
-				SendMessage(events[next].method, events[next].arg);
+				gameObject.SendMessage(events[next].method, events[next].arg);
 		}
 	}
 

@@ -7,7 +7,7 @@ using UnityEngine;
 namespace DG.Tweening
 {
 	public enum LoopType { Restart, Yoyo }
-	public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+	public enum LogBehaviour { ErrorsOnly }
 
 	public class Tween
 	{

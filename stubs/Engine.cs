@@ -72,7 +72,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public void SendMessage(string method, object value = null) => gameObject.SendMessage(method, value);
 
 		public T GetComponentInParent<T>()
 		{
@@ -244,8 +243,8 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Length; j++)
 					if (all[i].Touches(all[j]) && now.Add((all[i], all[j])) && !touching.Contains((all[i], all[j])))
 					{
-						all[i].SendMessage("OnTriggerEnter2D", all[j]);
-						all[j].SendMessage("OnTriggerEnter2D", all[i]);
+						all[i].gameObject.SendMessage("OnTriggerEnter2D", all[j]);
+						all[j].gameObject.SendMessage("OnTriggerEnter2D", all[i]);
 					}
 			touching = now;
 		}

@@ -8,8 +8,8 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInSine, easeInOutSine, easeOutQuart, easeOutElastic }
-	public enum LoopType { none, pingPong }
+	public enum EaseType { easeInSine, easeInOutSine, easeOutQuart, easeOutElastic }
+	public enum LoopType { pingPong }
 
 	string kind;
 	Hashtable args;
