@@ -14,7 +14,7 @@ public class Sequences : MonoBehaviour {
 		mySequence.Append(target.DOScaleY(0.2f, 1));
 		// Duration(true) at this point covers the first two steps, so the X move spans them from
 		// time 0.
-		mySequence.Insert((0), target.DOMoveX(4, mySequence.Duration(true), false).SetRelative());
+		mySequence.Insert(0, target.DOMoveX(4, mySequence.Duration(true), false).SetRelative());
 		// Four loops, played forward and back alternately.
 		mySequence.SetLoops(4, LoopType.Yoyo);
 
