@@ -15,12 +15,12 @@ namespace DebugStuff
         void OnEnable()
         {
 
-            Application.logMessageReceived += new Application.LogCallback(Log);
+            Application.logMessageReceived += Log;
         }
         void OnDisable()
         {
 
-            Application.logMessageReceived -= new Application.LogCallback(Log);
+            Application.logMessageReceived -= Log;
         }
 
         public void Log(string logString, string stackTrace, LogType type)
