@@ -199,8 +199,8 @@ public class FullApple : MonoBehaviour {
 				grab.transform.localPosition = pos;
 				grab.transform.localRotation = Quaternion.identity;
 				grab.transform.localScale = new Vector3(Vars.smallSize, Vars.smallSize, Vars.smallSize);
-				Transform ttt = grab.transform.Find("Anim");
-				monsterScript = ttt.GetComponent<MonsterFrame>();
+				Transform monsterAnim = grab.transform.Find("Anim");
+				monsterScript = monsterAnim.GetComponent<MonsterFrame>();
 				monsterScript.backScript = this;
 			}
 		}
