@@ -112,9 +112,9 @@ public class Vars : MonoBehaviour {
 
 		Vector3 scl = podObj.transform.localScale;
 		// The bar width is the mood fraction; mood 7 gives 0.7.
-		float dd = (float)mood / (float)defaultMood;
-		print (dd);
-		scl.x = dd;
+		float moodFraction = (float)mood / defaultMood;
+		print (moodFraction);
+		scl.x = moodFraction;
 		podObj.transform.localScale = scl;
 	}
 
