@@ -36,7 +36,7 @@ public class Vars : MonoBehaviour {
 		highScore = PlayerPrefs.GetInt("highScore", 0);
 		smallSize = 0.8f;
 		canGrab = true;
-		score = 0;
+		score = defaultScore;
 		mood = defaultMood;
 		oneM = defaultMood / 3;
 		isSound = true;
