@@ -6,7 +6,7 @@ using Xunit;
 public class PartsTests : Play
 {
 	[Fact]
-	public void J11_SoundButtonFlipsTheLabelAndTheSetting()
+	public void SoundButtonFlipsTheLabelAndTheSetting()
 	{
 		Run("click sound");
 		Assert.Equal("SOUND IS OFF", Get<Text>("Sound").text);
@@ -17,7 +17,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J12_ScenesFadeInAndFadeOutToTheNextEvenWithTimeStopped()
+	public void ScenesFadeInAndFadeOutToTheNextEvenWithTimeStopped()
 	{
 		var fader = Get<Image>("Fader");
 		Run("wait 0.15");
@@ -32,7 +32,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J13_AdManagerOffersAndShowsTheVideo()
+	public void AdManagerOffersAndShowsTheVideo()
 	{
 		var ads = Get<AdManager>("ADS");
 		Assert.True(ads.CanShow());
@@ -41,7 +41,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J14_ChartboostSettingsReachTheAndroidBridge()
+	public void ChartboostSettingsReachTheAndroidBridge()
 	{
 		ChartboostConfig.Instance.setAppId("app-1");
 		ChartboostConfig.Instance.setAppSignature("sig-2");
@@ -50,7 +50,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J15_MusicStartsSilentThenFollowsMusicKoef()
+	public void MusicStartsSilentThenFollowsMusicKoef()
 	{
 		Time.timeScale = 0;
 		Run("load 1");
@@ -62,7 +62,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J16_SoundEffectsPlayTheirClipsAtSoundKoef()
+	public void SoundEffectsPlayTheirClipsAtSoundKoef()
 	{
 		Run("load 1");
 		var sfx = Get<SFXPlayer>("SFXPlayer");
@@ -79,7 +79,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J17_WaterTilesFillTheGridAndTheWaterTurns()
+	public void WaterTilesFillTheGridAndTheWaterTurns()
 	{
 		Run("load 1", "wait 10");
 		var tiles = Engine.scene.Where(g => g.name == "Tile").Select(g => g.transform).ToList();
@@ -92,7 +92,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J18_CirclePulsesToPoint95AndBack()
+	public void CirclePulsesToPoint95AndBack()
 	{
 		Run("load 1", "wait 1");
 		Assert.Equal(0.95f, Find("Circ").transform.localScale.x, 2);
@@ -101,7 +101,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J19_FloatingTextShrinksFromTwoAndFadesToClear()
+	public void FloatingTextShrinksFromTwoAndFadesToClear()
 	{
 		var go = new GameObject("Score");
 		var text = go.AddComponent<Text>();
@@ -117,7 +117,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J20_LogOverlayShowsNewestFirstAndCutsPast5000()
+	public void LogOverlayShowsNewestFirstAndCutsPast5000()
 	{
 		new GameObject("Log").AddComponent<DebugStuff.ConsoleToGUI>();
 		Run("wait 0.05");
@@ -131,7 +131,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J21_BasicsCubesMoveByTheOffsetAndBackForever()
+	public void BasicsCubesMoveByTheOffsetAndBackForever()
 	{
 		Run("load 2", "wait 1");
 		foreach (var (wait, x, y) in new[] { ("0", -2f, 2f), ("1", 0f, 0f), ("2.5", -1f, 1f) })
@@ -143,7 +143,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J22_SequenceRisesTurnsSquashesWhileMovingThenPlaysBack()
+	public void SequenceRisesTurnsSquashesWhileMovingThenPlaysBack()
 	{
 		Run("load 2", "wait 1");
 		var t = Find("target").transform;
@@ -157,7 +157,7 @@ public class PartsTests : Play
 	}
 
 	[Fact]
-	public void J23_GameFitsTheSmallerSideOfTheView()
+	public void GameFitsTheSmallerSideOfTheView()
 	{
 		Run("load 1");
 		Assert.Equal(0.5625f, Find("Game").transform.localScale.x);

@@ -11,7 +11,7 @@ public class RoundTests : Play
 	string[] Faces() => new[] { "Face1", "Face2", "Face3" }.Where(f => Find(f) != null).ToArray();
 
 	[Fact]
-	public void J1_RoundStartsAtScoreZeroWithFullMood()
+	public void RoundStartsAtScoreZeroWithFullMood()
 	{
 		Assert.Equal("0", Get<Text>("ScoreTxt").text);
 		Assert.Equal(10, Vars.mood);
@@ -22,7 +22,7 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void J2_TapTurnsTheCreatureTheShortWayWithAStep()
+	public void TapTurnsTheCreatureTheShortWayWithAStep()
 	{
 		Run("tap 1080 960", "wait 0.5");
 		Assert.Contains("rot = -90", Output);
@@ -48,7 +48,7 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void J3_StepsAlternateFeetAtTheCreaturesAngleAndFadeAway()
+	public void StepsAlternateFeetAtTheCreaturesAngleAndFadeAway()
 	{
 		Run("tap 1080 960", "wait 0.5");
 		var steps = Engine.scene.Where(g => g.name == "Step").Select(g => g.transform.Find("StepImage").GetComponent<StepMC>()).ToList();
@@ -63,7 +63,7 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void J4_GroupsSpawnEveryThreeSeconds()
+	public void GroupsSpawnEveryThreeSeconds()
 	{
 		Assert.NotNull(Find("App0"));
 		Run("wait 2.7");
@@ -87,7 +87,7 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void J5_FruitGrowsRollsToTheWaterAndIsGrabbed()
+	public void FruitGrowsRollsToTheWaterAndIsGrabbed()
 	{
 		Face("App0", 180);
 		var fruit = Find("App0").transform.Find("App").gameObject;
@@ -116,7 +116,7 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void J6_FacingARollingFruitCatchesIt()
+	public void FacingARollingFruitCatchesIt()
 	{
 		var fruit = Find("App0").transform.Find("App").gameObject;
 		fruit.SendMessage("OnTriggerEnter2D", fruit.GetComponent<Collider2D>());
@@ -134,7 +134,7 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void J7_MoodSetsTheBarColourAndOneFace()
+	public void MoodSetsTheBarColourAndOneFace()
 	{
 		foreach (var (mood, color, face) in new[] { (3, Color.red, "Face1"), (4, Color.yellow, "Face2"), (6, Color.yellow, "Face2"), (7, Color.green, "Face3"), (11, Color.green, "Face3") })
 		{
@@ -148,7 +148,7 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void J8_GameOverStopsTimeAndSavesABeatenHighScore()
+	public void GameOverStopsTimeAndSavesABeatenHighScore()
 	{
 		Vars.score = 5;
 		Vars.ChangeMood(-10);
@@ -174,7 +174,7 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void J9_PlayAgainStartsANewRoundAndKeepsTheHighScore()
+	public void PlayAgainStartsANewRoundAndKeepsTheHighScore()
 	{
 		Vars.score = 4;
 		Vars.ChangeMood(-10);
@@ -186,7 +186,7 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void J10_ContinueShowsTheVideoAndKeepsTheScore()
+	public void ContinueShowsTheVideoAndKeepsTheScore()
 	{
 		Vars.score = 7;
 		Vars.ChangeMood(-10);
